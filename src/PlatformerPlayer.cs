@@ -87,6 +87,10 @@ public class PlatformerPlayer : MonoBehaviour {
             {
                 portalManager.dead = true;
             }
+            else
+            {
+                PlatformManager.dead = true;
+            }
             // Returning early stops ground checks and input once dead; FixedUpdate also skips
             // movement.
             return;

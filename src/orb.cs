@@ -26,6 +26,16 @@ public class orb : MonoBehaviour {
                 // Requires an orbSparkle in the scene that has already run Start.
                 orbSparkle.instance.gameObject.transform.position = transform.position;
                 orbSparkle.instance.sparkle.Play();
+                // Each orb is one of the level's stars, counted by the manager the scene holds.
+                PlatformManager platformManager = FindObjectOfType<PlatformManager>();
+                if (platformManager != null)
+                {
+                    platformManager.starsMax++;
+                }
+                else
+                {
+                    FindObjectOfType<portalManager>().starsMax++;
+                }
             }
 
         }
