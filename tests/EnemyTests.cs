@@ -82,7 +82,7 @@ public class EnemyTests
         Build.Managers();
         portalManager.win = false;
         PlatformerPlayer player = Build.PlatformPlayer();
-        dementor dementor = Build.Make<dementor>("Dementor", "enemy", 5, 0);
+        dementor dementor = Build.Box("Dementor", "enemy", 5, 0).AddComponent<dementor>();
         dementor.trail = Build.Make<TrailRenderer>("Trail").gameObject;
         dementor.mouth = Build.Child(dementor.gameObject, "Mouth", "Untagged", 4.5f, 0).transform;
         dementor.activateRadius = 3;
