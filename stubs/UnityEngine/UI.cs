@@ -9,7 +9,6 @@ namespace UnityEngine.UI
     public class Text : Behaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Image : Behaviour
@@ -25,7 +24,8 @@ namespace UnityEngine.UI
     /// <summary>Its value is held between minValue and maxValue.</summary>
     public class Slider : Behaviour
     {
-        public float minValue, maxValue = 1;
+        public float maxValue = 1;
+        internal float minValue;
         [SerializeField] float current;
 
         public float value
