@@ -94,6 +94,7 @@ public class SortingHatController : MonoBehaviour {
         gryffindor = 0;
         slytherin = 0;
         hufflepuff = 0;
+        houses.Clear();
         ShowQuestion();
 
     }

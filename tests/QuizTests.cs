@@ -56,28 +56,34 @@ public class QuizTests
     {
         Build.Reset();
         HatRoundData[] rounds = JsonUtility.FromJson<HatGameData>(Resources.Load<TextAsset>("sortinghat").text).allRoundData;
-        for (int play = 0; play < 2; play++)
+        SortingHatController hat = null;
+        for (int play = 0; play < 3; play++)
         {
-            SortingHatController hat = Scenes.SortingHat();
-            Host.Step();
-            // The second sorting is played in Portuguese, the language SetLanguage saves.
-            Object.FindObjectOfType<HatDataController>().SetLanguage(play);
+            // The third sorting is played again in the second's scene, with Ravenclaw's answers.
+            bool again = play == 2;
+            if (!again)
+            {
+                SceneManager.LoadScene(0);
+                hat = Scenes.SortingHat();
+                Host.Step();
+                // The second sorting is played in Portuguese, the language SetLanguage saves.
+                Object.FindObjectOfType<HatDataController>().SetLanguage(play);
+            }
             hat.StartGame();
             Host.Step();
-            foreach (HatQuestionData question in rounds[play].questions)
+            foreach (HatQuestionData question in rounds[again ? 1 : play].questions)
             {
                 Assert.Equal(question.questionText, hat.questionText.text);
-                Answer("sortinghat", question.answers.First(a => a.hufflepuff).answerText).HandleClick();
+                Answer("sortinghat", question.answers.First(a => again ? a.ravenclaw : a.hufflepuff).answerText).HandleClick();
                 Host.Step(20);
                 Assert.Equal(question.questionText, hat.questionText.text);
                 Host.Step(10);
             }
             Assert.True(hat.roundEndDisplay.activeSelf);
-            Assert.Equal("Hufflepuff", PlayerPrefs.GetString("house"));
-            Assert.True(hat.hufflepuffImage.activeSelf);
-            Assert.False(hat.ravenclawImage.activeSelf);
+            Assert.Equal(again ? "Ravenclaw" : "Hufflepuff", PlayerPrefs.GetString("house"));
+            Assert.True((again ? hat.ravenclawImage : hat.hufflepuffImage).activeSelf);
+            Assert.Equal(again, hat.ravenclawImage.activeSelf);
             Assert.Equal(hat.starsWon + play, Build.Stars);
-            SceneManager.LoadScene(0);
         }
     }
 }
