@@ -113,20 +113,20 @@ public class AdManager : MonoBehaviour
 
     public void HideBanner()
     {
-        bannerView.Hide();
-        bannerView.Destroy();
+        // Only hides, so ShowBannerAgain can bring the same banner back.
+        bannerView?.Hide();
 
     }
     public void ShowBannerAgain()
     {
 
-        bannerView.Show();
+        bannerView?.Show();
 
     }
 
     public void ChangeBannerPosition(AdPosition adposition)
     {
-        bannerView.SetPosition(adposition);
+        bannerView?.SetPosition(adposition);
     }
 
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)

@@ -14,6 +14,8 @@ public class AdsTests
         RewardBasedVideoAd video = RewardBasedVideoAd.Instance;
         Assert.True(video.IsLoaded());
 
+        // Hiding before any banner is shown does nothing.
+        ads.HideBanner();
         ads.ShowBannerTop();
         BannerView top = (BannerView)Build.Get(ads, "bannerView");
         Assert.Equal(AdPosition.Top, top.Position);

@@ -75,14 +75,16 @@ namespace GoogleMobileAds.Api
     {
         public AdPosition Position { get; private set; }
         public bool Visible { get; private set; }
+        bool destroyed;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) => Position = position;
 
         /// <summary>The banner shows once loaded.</summary>
         public void LoadAd(AdRequest request) => Visible = true;
-        public void Show() => Visible = true;
+        /// <summary>A destroyed banner never shows again.</summary>
+        public void Show() => Visible = !destroyed;
         public void Hide() => Visible = false;
-        public void Destroy() => Visible = false;
+        public void Destroy() { destroyed = true; Visible = false; }
         public void SetPosition(AdPosition position) => Position = position;
     }
 }
