@@ -47,6 +47,9 @@ public class shot : MonoBehaviour {
             {
                 delay = delayMax;
                 shooting = true;
+                // A spell that hit something was hidden and stopped; each shot brings it back.
+                spell.SetActive(true);
+                spell.GetComponent<ParticleSystem>().Play();
                 shootAnim.SetTrigger("shot"); // animação de batida
                 SoundManager.instance.PlaySingleC(shootClip);
                 timePast = Time.time;

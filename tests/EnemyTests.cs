@@ -160,5 +160,8 @@ public class EnemyTests
         shooter.spell.GetComponent<ParticleSystem>().Play();
         Host.Trigger("Enter", shooter.spell, wardrobe.enemy);
         Assert.False(shooter.spell.activeSelf || shooter.spell.GetComponent<ParticleSystem>().isPlaying);
+        // The next shot brings the spell back.
+        Host.Step(50);
+        Assert.True(shooter.spell.activeSelf && shooter.spell.GetComponent<ParticleSystem>().isPlaying);
     }
 }
