@@ -137,7 +137,8 @@ public class spiderWalk : MonoBehaviour {
 
     private void OnCollisionExit2D(Collision2D coll)
     {
-        if(coll.gameObject.tag == "Player")
+        // Death disables the collider, and a dead spider stays stopped when the contact ends.
+        if(coll.gameObject.tag == "Player" && gameObject.GetComponent<BoxCollider2D>().enabled)
         {
             // Walking resumes on leaving the player, with facing restored for the current leg.
             stopped = false;

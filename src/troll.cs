@@ -157,7 +157,8 @@ public class troll : MonoBehaviour {
 	}
 
 	void OnCollisionExit2D(Collision2D coll){
-		if(coll.gameObject.tag == "Player"){
+		// Death disables the collider, and a dead troll stays stopped when the contact ends.
+		if(coll.gameObject.tag == "Player" && gameObject.GetComponent<BoxCollider2D> ().enabled){
 			stopped = false;
 			// Restores the facing of the leg in progress once the player leaves.
 			if (movingLeft) {

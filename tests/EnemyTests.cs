@@ -47,13 +47,21 @@ public class EnemyTests
         Host.Step(5);
         Assert.True(walker.transform.position.x > x);
 
+        // Killed while touching the player, a walker stays put once the contact ends.
+        Host.Collide("Enter", player, walker);
         Host.Trigger("Enter", walker, spell);
         Assert.True(walker != null);
         Host.Trigger("Enter", walker, spell);
         if (type == typeof(enemy))
+        {
             Assert.True(walker == null);
-        else
-            Assert.False(walker.GetComponent<BoxCollider2D>().enabled);
+            return;
+        }
+        Assert.False(walker.GetComponent<BoxCollider2D>().enabled);
+        Host.Collide("Exit", player, walker);
+        x = walker.transform.position.x;
+        Host.Step(5);
+        Assert.Equal(x, walker.transform.position.x);
     }
 
     [Fact]
