@@ -29,8 +29,9 @@ public class BrokenPlatform : MonoBehaviour
 			timer -= Time.deltaTime;
 			if(timer <= 0)
 			{
-				// Update keeps starting the coroutine every frame after the timer reaches zero.
+				// Starts the fall once; the coroutine goes on while this script is disabled.
 				StartCoroutine(makeItFall());
+				enabled = false;
 			}
 		}
 	}

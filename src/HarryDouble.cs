@@ -163,6 +163,8 @@ public class HarryDouble : MonoBehaviour {
     {
         
         Draggable.charged = !Draggable.charged;
+        // Back to white, so turning charged off clears the tint.
+        ChargedToggle.color = Color.white;
         jump.SetActive(!jump.activeSelf);
         left.SetActive(!left.activeSelf);
         right.SetActive(!right.activeSelf);

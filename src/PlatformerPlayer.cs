@@ -183,6 +183,8 @@ public class PlatformerPlayer : MonoBehaviour {
 
     public void chargedSpell() {
         Draggable.charged = !Draggable.charged;
+        // Back to white, so turning charged off clears the tint.
+        ChargedToggle.color = Color.white;
         jump.SetActive(!jump.activeSelf);
         left.SetActive(!left.activeSelf);
         right.SetActive(!right.activeSelf);
