@@ -114,19 +114,28 @@ public class AdManager : MonoBehaviour
     public void HideBanner()
     {
         // Only hides, so ShowBannerAgain can bring the same banner back.
-        bannerView?.Hide();
+        if (bannerView != null)
+        {
+            bannerView.Hide();
+        }
 
     }
     public void ShowBannerAgain()
     {
 
-        bannerView?.Show();
+        if (bannerView != null)
+        {
+            bannerView.Show();
+        }
 
     }
 
     public void ChangeBannerPosition(AdPosition adposition)
     {
-        bannerView?.SetPosition(adposition);
+        if (bannerView != null)
+        {
+            bannerView.SetPosition(adposition);
+        }
     }
 
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
