@@ -28,7 +28,7 @@ public class CameraManager : MonoBehaviour {
     void Start () {
 	
 		speedScore = 0;
-		speedCameraNormal = (float)1.3;
+		speedCameraNormal = 1.3f;
 		cameraC = GetComponent<Camera>();
 
 		speedCamera = speedCameraNormal;
@@ -39,7 +39,7 @@ public class CameraManager : MonoBehaviour {
 	public void SpeedCameraUp()
 	{
 		// Each level adds 0.05 to the base scroll speed; 1.3 becomes 1.35 after 50 points.
-		speedCameraNormal = speedCameraNormal + (float)0.05;
+		speedCameraNormal = speedCameraNormal + 0.05f;
 		if (!SoundManager.instance.muted)
 		{ 
 			SoundManager.instance.PlaySingleC(levelSound);
@@ -79,7 +79,7 @@ public class CameraManager : MonoBehaviour {
 		else if(viewportPositionCam.y < 0.07)
 		{
 			// Near the bottom the camera slows to 0.5 so the player can catch up.
-			speedCamera = (float)0.5;
+			speedCamera = 0.5f;
 		}
 		else
 		{

@@ -23,8 +23,8 @@ public class GameManager : MonoBehaviour {
 		for(int i = 0; i < 3; i++)
 		{
 			// The 0.99 factor overlaps sky panels slightly so no gap shows between them.
-			Instantiate(sky, new Vector3(0, 0.99f * i*(float)skyHeight * sky.transform.localScale.y,0), Quaternion.identity);
-			Instantiate(clouds, new Vector3(0, 3f + 0.99f * i * (float)skyHeight * sky.transform.localScale.y, 0), Quaternion.identity);
+			Instantiate(sky, new Vector3(0, 0.99f * i*skyHeight * sky.transform.localScale.y,0), Quaternion.identity);
+			Instantiate(clouds, new Vector3(0, 3f + 0.99f * i * skyHeight * sky.transform.localScale.y, 0), Quaternion.identity);
 		}
 		for(int i = 0; i < 7; i++)
 		{
@@ -35,9 +35,9 @@ public class GameManager : MonoBehaviour {
 		}
 
 		float xx = Random.Range(-1.2f, 1.2f);
-		Instantiate(PUbar, new Vector3(xx,(float)(24.62), 0), Quaternion.identity);
+		Instantiate(PUbar, new Vector3(xx,24.62f, 0), Quaternion.identity);
 		float xxx = Random.Range(-1.2f, 1.2f);
-		Instantiate(PUspeed, new Vector3(xxx,(float)(32.62), 0), Quaternion.identity);      
+		Instantiate(PUspeed, new Vector3(xxx,32.62f, 0), Quaternion.identity);      
     }
 	
 

@@ -15,7 +15,7 @@ public class Invisible : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D collider) {
 		if (collider.tag == "killerCollider"){
 			Vector3 posi= transform.position;
-			posi.y = posi.y + 3* transform.localScale.y * (float)0.99 * GetComponent<BoxCollider2D>().size.y;
+			posi.y = posi.y + 3* transform.localScale.y * 0.99f * GetComponent<BoxCollider2D>().size.y;
 			transform.position = posi;
 		}
 	}

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Looper : MonoBehaviour {
 	int numBGPanels = 4;
-	float pipeMax = (float)-8.6;
-	float pipeMin = (float)-16.1;
+	float pipeMax = -8.6f;
+	float pipeMin = -16.1f;
 
 	// Use this for initialization
 	void Start () {
@@ -37,7 +37,7 @@ public class Looper : MonoBehaviour {
 			pos.x += widthOfBGObject * numBGPanels * 4.46f;
 		}
 		if(collider.tag == "tile") {
-			pos.x += widthOfBGObject * 8 - widthOfBGObject * (float)0.14;
+			pos.x += widthOfBGObject * 8 - widthOfBGObject * 0.14f;
 		}
 		collider.transform.position = pos;
 	}

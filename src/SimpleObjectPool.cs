@@ -22,7 +22,7 @@ public class SimpleObjectPool : MonoBehaviour {
         }
         else
         {
-            spawnedGameObject = (GameObject)GameObject.Instantiate(prefab);
+            spawnedGameObject = GameObject.Instantiate(prefab);
             // The marker records the owning pool so that ReturnObject can reject objects from
             // elsewhere.
             PooledObject pooledObject = spawnedGameObject.AddComponent<PooledObject>();

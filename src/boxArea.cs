@@ -37,7 +37,7 @@ public class boxArea : MonoBehaviour {
 		
 		Vector3 center = b.TransformPoint (0,0,0);
 		// Only the own local scale is used, so a scaled parent is not reflected in these bounds.
-		var extents = new Vector2(box.size.x * b.localScale.x * (float) 0.5, box.size.y * b.localScale.y * (float) 0.5);
+		var extents = new Vector2(box.size.x * b.localScale.x * 0.5f, box.size.y * b.localScale.y * 0.5f);
 		
 		xMin = center.x - extents.x;
 		xMax = center.x + extents.x;

@@ -31,7 +31,7 @@ public class newBars : MonoBehaviour {
 	public void Respawn(){
 		Vector3 posiBar = transform.position;
 		// Moves the bar 12 units up with a new x between minus 3.2 and minus 1.4.
-		posiBar.y = posiBar.y + (float) 12;
+		posiBar.y = posiBar.y + 12f;
 		posiBar.x = Random.Range(-3.2f, -1.4f);
 		transform.position = posiBar;
 	}

@@ -124,7 +124,7 @@ public class player : MonoBehaviour
 	                    speed = 2 * speedNormal;
 	                    // Using deltaTime inside FixedUpdate gives the fixed step length.
 	                    PUspeedTime -= Time.deltaTime;
-	                    SoundManager.instance.background.pitch = (float) 1.2;
+	                    SoundManager.instance.background.pitch = 1.2f;
 	                }
 	                else
 	                {
